@@ -1,0 +1,240 @@
+using System;
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+using TMPro;
+
+public class TypeMenuUI : MonoBehaviour
+{
+    [SerializeField]
+    TypeButton[] typeButtons;
+    [SerializeField]
+    Button returnButton;
+    [SerializeField]
+    GameObject mainMenuPanel;
+    [SerializeField]
+    GameObject typeMenuPanel;
+    [SerializeField]
+    GameObject searchMenuPanel;
+
+    /*Type image and type name*/
+    [SerializeField]
+    Image typeImage;
+    [SerializeField]
+    TMP_Text typeName;
+
+    [SerializeField]
+    DMGRelationContent[] content;
+
+    /*Pokemon grid*/
+    [SerializeField]
+    PokemonContent basePokemonContent; //base to create the pokemon icon and name
+
+    [SerializeField]
+    Transform pokemonListTransform;
+
+
+    PokemonContentManager pokemonManager = new PokemonContentManager(); // manage the pokemon content created
+
+    Types currentType;
+
+    Coroutine pokemonGridCoroutine;
+
+    private bool IsValid => typeButtons.Length > 0 && returnButton && mainMenuPanel && typeMenuPanel;
+
+    public static event Action<int> OnTypeButtonClick;
+    public static event Action OnReturnButtonClick;
+
+    private void Awake()
+    {
+        OnTypeButtonClick += ShowTypeMenu;
+        OnReturnButtonClick += ShowMainMenu;
+        NetworkFetcher.OnTypeInfo += SetCurrentType;
+    }
+
+    private void Start()
+    {
+        Init();
+    }
+
+    private void Init()
+    {
+        if(!IsValid)
+        {
+            return;
+        }
+
+        returnButton.onClick.AddListener(() =>
+        {
+            OnReturnButtonClick?.Invoke();
+        });
+
+        for(int i = 0; i < typeButtons.Length; i++)
+        {
+            int index = i;
+            typeButtons[index].typeButton.onClick.AddListener(() =>
+            {
+                OnTypeButtonClick?.Invoke(index);
+            });
+        }
+    }
+
+    void SetCurrentType(Types _type)
+    {
+        currentType = _type;
+    }
+
+    void ShowMainMenu()
+    {
+        if (pokemonGridCoroutine != null)
+        {
+            StopCoroutine(pokemonGridCoroutine);
+            pokemonGridCoroutine = null;
+        }
+        typeMenuPanel.SetActive(false);
+        searchMenuPanel.SetActive(false);
+        mainMenuPanel.SetActive(true);
+    }
+
+    void ShowTypeMenu(int _typeIndex)
+    {
+        mainMenuPanel.SetActive(false);
+        searchMenuPanel.SetActive(false);
+        typeMenuPanel.SetActive(true);
+
+        //reset the type page
+        pokemonManager.HideContent();
+        pokemonManager.ClearContent();
+
+        typeImage.sprite = typeButtons[_typeIndex].typeButton.image.sprite;
+        StartCoroutine(LoadTypePage(_typeIndex));
+    }
+
+    IEnumerator LoadTypePage(int _typeIndex)
+    {
+        yield return StartCoroutine(NetworkFetcher.GetTypeInfo(typeButtons[_typeIndex].typeIDValue));
+
+        string formattedTypeName = string.Empty;
+        for (int i = 0; i < currentType.Name.Length; i++)
+        {
+            if (i == 0)
+            {
+                formattedTypeName += currentType.Name[i].ToString().ToUpperInvariant();
+            }
+            else
+            {
+                formattedTypeName += currentType.Name[i].ToString();
+            }
+        }
+        typeName.text = formattedTypeName + " type Page";
+
+        for(int i = 0;i < currentType.Pokemon.Length; i++)
+        {
+            int index = i;
+            string formattedID = currentType.Pokemon[index].Pokemon.URL.Replace("https://pokeapi.co/api/v2/pokemon/", "");
+            formattedID = formattedID.Replace("/", "");
+            currentType.Pokemon[index].Pokemon.ID = formattedID;
+        }
+
+        GenerateDMGRelationGrid();
+
+        pokemonGridCoroutine = StartCoroutine(GeneratePokemonGrid());
+    }
+
+
+    void GenerateDMGRelationGrid()
+    {
+        for (int i = 0; i < 18; i++)
+        {
+            int index = i;
+            /*Set default value*/
+            bool isDMGFromTest = false;
+            bool isDMGToTest = false;
+
+            for (int j = 0; j < currentType.Damage_Relations.Half_Damage_To.Length; j++)
+            {
+                int index2 = j;
+                if (content[index].typeName == currentType.Damage_Relations.Half_Damage_To[index2].Name)
+                {
+                    content[index].InitDMGTo("0.5");
+                    isDMGToTest = true;
+                }
+            }
+
+            for (int j = 0; j < currentType.Damage_Relations.Half_Damage_From.Length; j++)
+            {
+                int index2 = j;
+                if (content[index].typeName == currentType.Damage_Relations.Half_Damage_From[index2].Name)
+                {
+                    content[index].InitDMGFrom("0.5");
+                    isDMGFromTest = true;
+                }
+            }
+
+            for (int j = 0; j < currentType.Damage_Relations.No_Damage_From.Length; j++)
+            {
+                int index2 = j;
+                if (content[index].typeName == currentType.Damage_Relations.No_Damage_From[index2].Name)
+                {
+                    content[index].InitDMGFrom("0");
+                    isDMGFromTest = true;
+                }
+            }
+
+            for (int j = 0; j < currentType.Damage_Relations.No_Damage_To.Length; j++)
+            {
+                int index2 = j;
+                if (content[index].typeName == currentType.Damage_Relations.No_Damage_To[index2].Name)
+                {
+                    content[index].InitDMGTo("0");
+                    isDMGToTest = true;
+                }
+            }
+
+            for (int j = 0; j < currentType.Damage_Relations.Double_Damage_From.Length; j++)
+            {
+                int index2 = j;
+                if (content[index].typeName == currentType.Damage_Relations.Double_Damage_From[index2].Name)
+                {
+                    content[index].InitDMGFrom("2");
+                    isDMGFromTest = true;
+                }
+            }
+
+            for (int j = 0; j < currentType.Damage_Relations.Double_Damage_To.Length; j++)
+            {
+                int index2 = j;
+                if (content[index].typeName == currentType.Damage_Relations.Double_Damage_To[index2].Name)
+                {
+                    content[index].InitDMGTo("2");
+                    isDMGToTest = true;
+                }
+            }
+
+            if (!isDMGToTest)
+            {
+                content[index].InitDMGTo("1");
+            }
+            if (!isDMGFromTest)
+            {
+                content[index].InitDMGFrom("1");
+            }
+
+        }
+    }
+
+    IEnumerator GeneratePokemonGrid()
+    {
+        Debug.Log("Generate POKE GRID");
+        for (int i = 0; i < currentType.Pokemon.Length; i++)
+        {
+            int index = i;
+            //Generate Grid
+            PokemonContent pokemon = Instantiate(basePokemonContent, pokemonListTransform);
+            yield return StartCoroutine(NetworkFetcher.GetIcon(currentType.Pokemon[index].Pokemon.ID, pokemon.pokemonRawImage));
+            pokemon.pokemonName.text = currentType.Pokemon[index].Pokemon.Name;
+
+            pokemonManager.AddContent(pokemon);
+        }
+    }
+}
