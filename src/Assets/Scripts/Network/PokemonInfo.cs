@@ -1,3 +1,13 @@
+public class PokemonInfo
+{
+    public string Name { get; set; }
+    public string ID { get; set; }
+    public int Weight { get; set; }
+    public int Height { get; set; }
+    public PokemonStats[] Stats { get; set; }
+    public PokemonTypes[] Types { get; set; }
+}
+
 public class PokemonStats
 {
     public int Base_Stat { get; set; }
