@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 public class Scene
 {
-    public static readonly string[] typeNames = { "normal", "fighting", "flying", "poison", "ground", "rock", "bug", "ghost", "steel", "fire", "water", "grass", "electric", "psychic", "ice", "dragon", "dark", "fairy" };
+    static readonly string[] typeNames = { "normal", "fighting", "flying", "poison", "ground", "rock", "bug", "ghost", "steel", "fire", "water", "grass", "electric", "psychic", "ice", "dragon", "dark", "fairy" };
 
     public GameObject mainMenuPanel = new GameObject("Main menu");
     public GameObject typeMenuPanel = new GameObject("Type page");
