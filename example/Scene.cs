@@ -122,7 +122,7 @@ public class Scene
         if (searchMenuPanel.activeSelf)
         {
             lines.AddRange(new[] { searchMenuPanel.name, pokemonName.text, pokemonWeight.text, pokemonHeight.text, pokemonID.text, statsText.text.TrimEnd() });
-            lines.Add("Type A : " + pokemonTypeA.sprite?.name + " / Type B : " + pokemonTypeB.sprite?.name);
+            lines.Add("Type A : " + pokemonTypeA.sprite?.name + (pokemonTypeB.gameObject.activeSelf ? " / Type B : " + pokemonTypeB.sprite?.name : ""));
             lines.Add("Icon loaded : " + (bool)pokemonIcon.texture);
             lines.Add("Bars : " + string.Join(" ", bars.Select(bar => bar.cellSize.x)) + " of 180");
         }

@@ -23,13 +23,14 @@ public class SceneTests
     [Fact]
     public void SearchShowsThePokemonPage()
     {
+        string icon = Path.Combine(Application.persistentDataPath, "PokemonICONS", "25.png");
+        File.Delete(icon);
+        Assert.Contains("Type A : grass / Type B : poison", Do("return", "search bulbasaur"));
         string[] page = Do("return", "search   Pikachu ");
 
-        Assert.Equal(new[] { "Search page", "pikachu", "Weight : 6kg", "Height : 0.4m", "ID : #25", "HP : 35", "ATK : 55", "DEF : 40", "SPE ATK : 50", "SPE DEF : 50", "SPD : 90" }, page[..11]);
-        Assert.StartsWith("Type A : electric /", page[11]);
-        Assert.Equal("Icon loaded : True", page[12]);
+        Assert.Equal(new[] { "Search page", "pikachu", "Weight : 6kg", "Height : 0.4m", "ID : #25", "HP : 35", "ATK : 55", "DEF : 40", "SPE ATK : 50", "SPE DEF : 50", "SPD : 90", "Type A : electric", "Icon loaded : True" }, page[..13]);
         Assert.StartsWith("Bars : 35 ", page[13]);
-        Assert.Contains("Type A : grass / Type B : poison", Do("return", "search bulbasaur"));
+        Assert.True(File.Exists(icon));
     }
 
     [Fact]
@@ -61,10 +62,29 @@ public class SceneTests
     }
 
     [Fact]
+    public void TypePageWhoseRequestFailsShowsTheMainMenu()
+    {
+        string root = Environment.GetEnvironmentVariable("UNITY_WEB_ROOT");
+        Do("return", "type fire");
+        Environment.SetEnvironmentVariable("UNITY_WEB_ROOT", root + "/down");
+        try
+        {
+            Assert.Equal("Main menu", Do("return", "type water")[0]);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("UNITY_WEB_ROOT", root);
+        }
+    }
+
+    [Fact]
     public void ReturnWhileTheGridLoadsStopsIt()
     {
         Do("return");
         int itemsBefore = scene.pokemonListTransform.childCount;
+        scene.typeButtons[9].typeButton.onClick.Invoke();
+        Do("return");
+        Assert.Equal(itemsBefore, scene.pokemonListTransform.childCount);
         scene.typeButtons[9].typeButton.onClick.Invoke();
         for (int frame = 0; frame < 10 && scene.pokemonListTransform.childCount == itemsBefore; frame++)
         {
@@ -73,5 +93,6 @@ public class SceneTests
 
         Assert.Equal("Main menu", Do("return")[0]);
         Assert.Equal(itemsBefore + 1, scene.pokemonListTransform.childCount);
+        Assert.DoesNotContain("Pokemon : ", Do("type water"));
     }
 }

@@ -157,6 +157,11 @@ namespace UnityEngine
     {
     }
 
+    public static class Application
+    {
+        public static string persistentDataPath => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Program");
+    }
+
     public static class Debug
     {
         public static void Log(object _message) => Console.Error.WriteLine(_message);

@@ -54,7 +54,8 @@ public class NetworkFetcher : MonoBehaviour
                 _imageToLoad.texture = texture;
             }
 
-            string savePath = @"D:\Unity\EXO_API\Assets\PokemonICONS\" + _iconID + ".png";
+            string savePath = Path.Combine(Application.persistentDataPath, "PokemonICONS", _iconID + ".png");
+            Directory.CreateDirectory(Path.GetDirectoryName(savePath));
             File.WriteAllBytes(savePath, texture.EncodeToPNG());
         }
     }

@@ -114,7 +114,7 @@ public class SearchMenuUI : MonoBehaviour
 
         yield return StartCoroutine(NetworkFetcher.GetPokemonInfo(searchKey));
 
-        if(currentPokemon != null && currentPokemon.Name != string.Empty)
+        if(currentPokemon != null && !string.IsNullOrEmpty(currentPokemon.Name))
         {
             mainMenuPanel.SetActive(false);
             typeMenuPanel.SetActive(false);
@@ -171,6 +171,7 @@ public class SearchMenuUI : MonoBehaviour
             typeBID = GetIDFromAPIString(currentPokemon.Types[1].Type.URL);
 
         }
+        pokemonTypeB.gameObject.SetActive(typeBID != string.Empty);
 
         int convertedIDA;
         int.TryParse(typeAID, out convertedIDA);

@@ -105,14 +105,20 @@ public class TypeMenuUI : MonoBehaviour
         //reset the type page
         pokemonManager.HideContent();
         pokemonManager.ClearContent();
+        currentType = null;
 
         typeImage.sprite = typeButtons[_typeIndex].typeButton.image.sprite;
-        StartCoroutine(LoadTypePage(_typeIndex));
+        pokemonGridCoroutine = StartCoroutine(LoadTypePage(_typeIndex));
     }
 
     IEnumerator LoadTypePage(int _typeIndex)
     {
         yield return StartCoroutine(NetworkFetcher.GetTypeInfo(typeButtons[_typeIndex].typeIDValue));
+        if (currentType == null)
+        {
+            ShowMainMenu();
+            yield break;
+        }
 
         string formattedTypeName = string.Empty;
         for (int i = 0; i < currentType.Name.Length; i++)
@@ -231,10 +237,9 @@ public class TypeMenuUI : MonoBehaviour
             int index = i;
             //Generate Grid
             PokemonContent pokemon = Instantiate(basePokemonContent, pokemonListTransform);
+            pokemonManager.AddContent(pokemon);
             yield return StartCoroutine(NetworkFetcher.GetIcon(currentType.Pokemon[index].Pokemon.ID, pokemon.pokemonRawImage));
             pokemon.pokemonName.text = currentType.Pokemon[index].Pokemon.Name;
-
-            pokemonManager.AddContent(pokemon);
         }
     }
 }
