@@ -175,8 +175,6 @@ public class SearchMenuUI : MonoBehaviour
 
         int convertedIDA;
         int.TryParse(typeAID, out convertedIDA);
-        int convertedIDB;
-        int.TryParse(typeBID, out convertedIDB);
 
         for(int i = 0; i < typeButtons.Length; i++)
         {

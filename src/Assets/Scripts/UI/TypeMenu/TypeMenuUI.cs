@@ -136,10 +136,9 @@ public class TypeMenuUI : MonoBehaviour
 
         for(int i = 0;i < currentType.Pokemon.Length; i++)
         {
-            int index = i;
-            string formattedID = currentType.Pokemon[index].Pokemon.URL.Replace("https://pokeapi.co/api/v2/pokemon/", "");
+            string formattedID = currentType.Pokemon[i].Pokemon.URL.Replace("https://pokeapi.co/api/v2/pokemon/", "");
             formattedID = formattedID.Replace("/", "");
-            currentType.Pokemon[index].Pokemon.ID = formattedID;
+            currentType.Pokemon[i].Pokemon.ID = formattedID;
         }
 
         GenerateDMGRelationGrid();
@@ -152,78 +151,71 @@ public class TypeMenuUI : MonoBehaviour
     {
         for (int i = 0; i < 18; i++)
         {
-            int index = i;
             /*Set default value*/
             bool isDMGFromTest = false;
             bool isDMGToTest = false;
 
             for (int j = 0; j < currentType.Damage_Relations.Half_Damage_To.Length; j++)
             {
-                int index2 = j;
-                if (content[index].typeName == currentType.Damage_Relations.Half_Damage_To[index2].Name)
+                if (content[i].typeName == currentType.Damage_Relations.Half_Damage_To[j].Name)
                 {
-                    content[index].InitDMGTo("0.5");
+                    content[i].InitDMGTo("0.5");
                     isDMGToTest = true;
                 }
             }
 
             for (int j = 0; j < currentType.Damage_Relations.Half_Damage_From.Length; j++)
             {
-                int index2 = j;
-                if (content[index].typeName == currentType.Damage_Relations.Half_Damage_From[index2].Name)
+                if (content[i].typeName == currentType.Damage_Relations.Half_Damage_From[j].Name)
                 {
-                    content[index].InitDMGFrom("0.5");
+                    content[i].InitDMGFrom("0.5");
                     isDMGFromTest = true;
                 }
             }
 
             for (int j = 0; j < currentType.Damage_Relations.No_Damage_From.Length; j++)
             {
-                int index2 = j;
-                if (content[index].typeName == currentType.Damage_Relations.No_Damage_From[index2].Name)
+                if (content[i].typeName == currentType.Damage_Relations.No_Damage_From[j].Name)
                 {
-                    content[index].InitDMGFrom("0");
+                    content[i].InitDMGFrom("0");
                     isDMGFromTest = true;
                 }
             }
 
             for (int j = 0; j < currentType.Damage_Relations.No_Damage_To.Length; j++)
             {
-                int index2 = j;
-                if (content[index].typeName == currentType.Damage_Relations.No_Damage_To[index2].Name)
+                if (content[i].typeName == currentType.Damage_Relations.No_Damage_To[j].Name)
                 {
-                    content[index].InitDMGTo("0");
+                    content[i].InitDMGTo("0");
                     isDMGToTest = true;
                 }
             }
 
             for (int j = 0; j < currentType.Damage_Relations.Double_Damage_From.Length; j++)
             {
-                int index2 = j;
-                if (content[index].typeName == currentType.Damage_Relations.Double_Damage_From[index2].Name)
+                if (content[i].typeName == currentType.Damage_Relations.Double_Damage_From[j].Name)
                 {
-                    content[index].InitDMGFrom("2");
+                    content[i].InitDMGFrom("2");
                     isDMGFromTest = true;
                 }
             }
 
             for (int j = 0; j < currentType.Damage_Relations.Double_Damage_To.Length; j++)
             {
-                int index2 = j;
-                if (content[index].typeName == currentType.Damage_Relations.Double_Damage_To[index2].Name)
+                if (content[i].typeName == currentType.Damage_Relations.Double_Damage_To[j].Name)
                 {
-                    content[index].InitDMGTo("2");
+                    content[i].InitDMGTo("2");
                     isDMGToTest = true;
                 }
             }
 
             if (!isDMGToTest)
             {
-                content[index].InitDMGTo("1");
+                content[i].InitDMGTo("1");
             }
             if (!isDMGFromTest)
             {
-                content[index].InitDMGFrom("1");
+                content[i].InitDMGFrom("1");
             }
 
         }
@@ -234,12 +226,11 @@ public class TypeMenuUI : MonoBehaviour
         Debug.Log("Generate POKE GRID");
         for (int i = 0; i < currentType.Pokemon.Length; i++)
         {
-            int index = i;
             //Generate Grid
             PokemonContent pokemon = Instantiate(basePokemonContent, pokemonListTransform);
             pokemonManager.AddContent(pokemon);
-            yield return StartCoroutine(NetworkFetcher.GetIcon(currentType.Pokemon[index].Pokemon.ID, pokemon.pokemonRawImage));
-            pokemon.pokemonName.text = currentType.Pokemon[index].Pokemon.Name;
+            yield return StartCoroutine(NetworkFetcher.GetIcon(currentType.Pokemon[i].Pokemon.ID, pokemon.pokemonRawImage));
+            pokemon.pokemonName.text = currentType.Pokemon[i].Pokemon.Name;
         }
     }
 }
