@@ -11,7 +11,7 @@ public class CustomProgressBar : MonoBehaviour
         GridLayoutGroup gridLayout = customBar.GetComponent<GridLayoutGroup>();
         RectTransform rectTransform = customBar.GetComponent<RectTransform>();
 
-        float progress = (float)_value / (float)180;
+        float progress = (float)_value / 180;
 
         if (gridLayout == null)
         {

@@ -126,8 +126,8 @@ public class SearchMenuUI : MonoBehaviour
             SetStatsText(currentPokemon.Stats);
 
             pokemonName.text = currentPokemon.Name;
-            pokemonWeight.text = "Weight : " + currentPokemon.Weight/(float)10 + "kg";
-            pokemonHeight.text = "Height : " + currentPokemon.Height/(float)10 + "m";
+            pokemonWeight.text = "Weight : " + currentPokemon.Weight/10f + "kg";
+            pokemonHeight.text = "Height : " + currentPokemon.Height/10f + "m";
             pokemonID.text = "ID : #" + currentPokemon.ID;
 
             yield return StartCoroutine(NetworkFetcher.GetIcon(currentPokemon.ID, pokemonIcon));
