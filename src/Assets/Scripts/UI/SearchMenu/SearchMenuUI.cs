@@ -157,7 +157,7 @@ public class SearchMenuUI : MonoBehaviour
 
     string GetIDFromAPIString(string _baseString)
     {
-        string modifiedString = _baseString.Replace("https://pokeapi.co/api/v2/type/", "");
+        string modifiedString = _baseString.Replace(API.BASE_URL, "");
         return modifiedString.Replace("/", "");
     }
 
