@@ -152,15 +152,15 @@ public class TypeMenuUI : MonoBehaviour
         for (int i = 0; i < 18; i++)
         {
             /*Set default value*/
-            bool isDMGFromTest = false;
-            bool isDMGToTest = false;
+            bool isDMGFromSet = false;
+            bool isDMGToSet = false;
 
             for (int j = 0; j < currentType.Damage_Relations.Half_Damage_To.Length; j++)
             {
                 if (content[i].typeName == currentType.Damage_Relations.Half_Damage_To[j].Name)
                 {
                     content[i].InitDMGTo("0.5");
-                    isDMGToTest = true;
+                    isDMGToSet = true;
                 }
             }
 
@@ -169,7 +169,7 @@ public class TypeMenuUI : MonoBehaviour
                 if (content[i].typeName == currentType.Damage_Relations.Half_Damage_From[j].Name)
                 {
                     content[i].InitDMGFrom("0.5");
-                    isDMGFromTest = true;
+                    isDMGFromSet = true;
                 }
             }
 
@@ -178,7 +178,7 @@ public class TypeMenuUI : MonoBehaviour
                 if (content[i].typeName == currentType.Damage_Relations.No_Damage_From[j].Name)
                 {
                     content[i].InitDMGFrom("0");
-                    isDMGFromTest = true;
+                    isDMGFromSet = true;
                 }
             }
 
@@ -187,7 +187,7 @@ public class TypeMenuUI : MonoBehaviour
                 if (content[i].typeName == currentType.Damage_Relations.No_Damage_To[j].Name)
                 {
                     content[i].InitDMGTo("0");
-                    isDMGToTest = true;
+                    isDMGToSet = true;
                 }
             }
 
@@ -196,7 +196,7 @@ public class TypeMenuUI : MonoBehaviour
                 if (content[i].typeName == currentType.Damage_Relations.Double_Damage_From[j].Name)
                 {
                     content[i].InitDMGFrom("2");
-                    isDMGFromTest = true;
+                    isDMGFromSet = true;
                 }
             }
 
@@ -205,15 +205,15 @@ public class TypeMenuUI : MonoBehaviour
                 if (content[i].typeName == currentType.Damage_Relations.Double_Damage_To[j].Name)
                 {
                     content[i].InitDMGTo("2");
-                    isDMGToTest = true;
+                    isDMGToSet = true;
                 }
             }
 
-            if (!isDMGToTest)
+            if (!isDMGToSet)
             {
                 content[i].InitDMGTo("1");
             }
-            if (!isDMGFromTest)
+            if (!isDMGFromSet)
             {
                 content[i].InitDMGFrom("1");
             }
